@@ -178,10 +178,11 @@ public class GameTests {
 
 	[Fact]
 	public void Story_countdown_stops_while_paused_and_ends_the_run_at_zero () {
-		Run ("pref Mode 3", "pref levelConditions2 3", "load playscreen", "tap start_level", "wait 1", "tap pause_game", "wait 1");
+		Run ("pref Mode 3", "pref levelConditions2 3", "load playscreen", "tap start_level", "wait 1");
+		float count = StoryCountdown ();
+		Run ("tap pause_game", "wait 1");
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal (0, Y ("pause_screen"));
-		float count = StoryCountdown ();
 		Run ("wait 5");
 		Assert.Equal (count, StoryCountdown ());
 
