@@ -37,6 +37,15 @@ public class GameTests {
 		return Named ("tk2dCamera").GetComponent<tk2dcam> ().count;
 	}
 
+	/// <summary>
+	/// The run is over, its screen in view and the game frozen behind it.
+	/// </summary>
+	static void AssertRunEndedBehind (string screen) {
+		Assert.True (GameManager.Instance.game_over);
+		Assert.Equal (0, Y (screen));
+		Assert.Equal (0, Time.timeScale);
+	}
+
 	static GameObject Ring (int n) {
 		return Named ("L1").transform.Find ("point (" + n + ")").gameObject;
 	}
@@ -55,9 +64,7 @@ public class GameTests {
 		Assert.Equal ("00:29", Named ("Timer").GetComponent<tk2dTextMesh> ().text);
 
 		Run ("wait 31");
-		Assert.True (GameManager.Instance.game_over);
-		Assert.Equal (0, Y ("game_over_screen"));
-		Assert.Equal (0, Time.timeScale);
+		AssertRunEndedBehind ("game_over_screen");
 	}
 
 	[Fact]
@@ -127,9 +134,7 @@ public class GameTests {
 		Assert.False (GameManager.Instance.game_over);
 
 		Run ("touch Bnda", "wait 1");
-		Assert.True (GameManager.Instance.game_over);
-		Assert.Equal (0, Y ("game_over_screen_1"));
-		Assert.Equal (0, Time.timeScale);
+		AssertRunEndedBehind ("game_over_screen_1");
 	}
 
 	[Fact]
@@ -191,9 +196,7 @@ public class GameTests {
 		Assert.Equal (15, Y ("pause_screen"));
 		Assert.True (Named ("planeControlles").activeSelf);
 		Run ("wait 200");
-		Assert.True (GameManager.Instance.game_over);
-		Assert.Equal (0, Y ("game_over_screen"));
-		Assert.Equal (0, Time.timeScale);
+		AssertRunEndedBehind ("game_over_screen");
 	}
 
 	[Fact]
