@@ -457,6 +457,7 @@ public class play : MonoBehaviour {
 	void game_finished()
 	{
 		//game has been completed so there is no further levels
+		Time.timeScale = 1;
 		Application.LoadLevel("menu");
 	}
 

@@ -354,6 +354,7 @@ public class playCheckPoint : MonoBehaviour {
 	}
 	
 	void game_finished(){
+		Time.timeScale = 1;
 		Application.LoadLevel ("menu");
 	}
 }

@@ -159,6 +159,12 @@ public class GameTests {
 		Assert.Equal (0, Y ("game_complete_screen"));
 		Assert.Equal (15, Y ("level_complete_screen"));
 		Assert.Equal (8, PlayerPrefs.GetInt ("Level2"));
+
+		Run ("wait 1");
+		Assert.Equal (0, Time.timeScale);
+		Run ("tap game_finished");
+		Assert.Equal ("menu", Scenes.current);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
@@ -259,6 +265,12 @@ public class GameTests {
 		Run ("wait 1.1");
 		Assert.Equal (after, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal (0, Y (screen));
+
+		Run ("wait 0.1");
+		Assert.Equal (0, Time.timeScale);
+		Run ("tap game_finished");
+		Assert.Equal ("menu", Scenes.current);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
