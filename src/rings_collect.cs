@@ -8,7 +8,7 @@ public class rings_collect : MonoBehaviour {
 
 	bool once;
 
-	GameObject tmpx;
+	GameObject nextRing;
 
 	// Use this for initialization
 	void Start () {
@@ -72,17 +72,17 @@ public class rings_collect : MonoBehaviour {
 				// is missing, no further ring is shown.
 				if (GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")")) {
 
-					tmpx = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
+					nextRing = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
 				
 				} else {
 				
-					tmpx = null;
+					nextRing = null;
 
 				}
 
-				if (tmpx) {
+				if (nextRing) {
 				
-					tmpx.SetActive (true);
+					nextRing.SetActive (true);
 
 				}
 
@@ -104,17 +104,17 @@ public class rings_collect : MonoBehaviour {
 
 				if (GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")")) {
 
-					tmpx = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
+					nextRing = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
 				
 				} else {
 
-					tmpx = null;
+					nextRing = null;
 
 				}
 
-				if (tmpx) {
+				if (nextRing) {
 
-					tmpx.SetActive (true);
+					nextRing.SetActive (true);
 
 				}
 
@@ -137,17 +137,17 @@ public class rings_collect : MonoBehaviour {
 
 				if (GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")")) {
 
-					tmpx = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
+					nextRing = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
 				
 				} else {
 
-					tmpx = null;
+					nextRing = null;
 
 				}
 
-				if (tmpx) {
+				if (nextRing) {
 
-					tmpx.SetActive (true);
+					nextRing.SetActive (true);
 
 				}
 
@@ -169,17 +169,17 @@ public class rings_collect : MonoBehaviour {
 
 				if (GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")")) {
 
-					tmpx = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
+					nextRing = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
 				
 				} else {
 
-					tmpx = null;
+					nextRing = null;
 
 				}
 
-				if (tmpx) {
+				if (nextRing) {
 
-					tmpx.SetActive (true);
+					nextRing.SetActive (true);
 
 				}
 
@@ -201,17 +201,17 @@ public class rings_collect : MonoBehaviour {
 
 				if (GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")")) {
 
-					tmpx = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
+					nextRing = GameObject.Find ("L" + PlayerPrefs.GetInt ("levelConditions")).transform.Find ("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
 				
 				} else {
 
-					tmpx = null;
+					nextRing = null;
 
 				}
 
-				if (tmpx) {
+				if (nextRing) {
 
-					tmpx.SetActive (true);
+					nextRing.SetActive (true);
 
 				}
 
