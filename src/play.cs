@@ -393,15 +393,15 @@ public class play : MonoBehaviour {
 		}
 		
 		//storing next value of level after completing the current level
-		int current_level = PlayerPrefs.GetInt("Level2");
+		int unlocked_level = PlayerPrefs.GetInt("Level2");
 		
 		// Level2 is the highest unlocked level. It advances only when the level just finished is
 		// that highest one, and it stops at 8. For example, Level2 = 3 after finishing level 3
 		// becomes 4, but finishing level 2 leaves it at 3.
-		if(current_level == PlayerPrefs.GetInt("levelConditions2") && current_level < 8)
+		if(unlocked_level == PlayerPrefs.GetInt("levelConditions2") && unlocked_level < 8)
 		{
-			current_level++;
-			PlayerPrefs.SetInt("Level2",current_level);
+			unlocked_level++;
+			PlayerPrefs.SetInt("Level2",unlocked_level);
 			print ("level updated to "+ PlayerPrefs.GetInt("Level2"));
 		}
 

@@ -298,14 +298,14 @@ public class playCheckPoint : MonoBehaviour {
 		} else {
 			iTween.MoveTo (GameObject.Find ("level_complete_screen"), iTween.Hash ("y", 0, "time", .5f, "delay", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "chartAdd", "oncompletetarget", gameObject));
 		}
-		int temp_level = PlayerPrefs.GetInt ("Level");
+		int unlocked_level = PlayerPrefs.GetInt ("Level");
 		// Progress unlocks only when the level just won is the highest one unlocked, and it never
 		// goes past 8. Example: Level 3 and levelConditions 3 give Level 4. Replaying level 2
 		// changes nothing.
-		if (temp_level == PlayerPrefs.GetInt ("levelConditions")) {
-			if(temp_level<8){
-				temp_level = temp_level +1;
-				PlayerPrefs.SetInt ("Level", temp_level);
+		if (unlocked_level == PlayerPrefs.GetInt ("levelConditions")) {
+			if(unlocked_level<8){
+				unlocked_level = unlocked_level +1;
+				PlayerPrefs.SetInt ("Level", unlocked_level);
 				print("level updated to " + PlayerPrefs.GetInt ("Level"));
 			}
 		}
@@ -342,10 +342,10 @@ public class playCheckPoint : MonoBehaviour {
 	}
 
 	void next_level(){
-		int nextlevel = PlayerPrefs.GetInt ("levelConditions");
-		print ("You was playing level" + nextlevel);
+		int levelNo = PlayerPrefs.GetInt ("levelConditions");
+		print ("You was playing level" + levelNo);
 		// Can reach 9 after level 8; the game-complete screen leads to game_finished instead.
-		PlayerPrefs.SetInt ("levelConditions", nextlevel + 1);
+		PlayerPrefs.SetInt ("levelConditions", levelNo + 1);
 
 
 		Time.timeScale = 1;

@@ -217,11 +217,11 @@ public class playTraining : MonoBehaviour {
 		}
 		// Progress rule is the same as in checkpoint mode: it unlocks only when the current level
 		// equals the highest unlocked, up to 8.
-		int temp_level = PlayerPrefs.GetInt ("Level");
-		if (temp_level == PlayerPrefs.GetInt ("levelConditions")) {
-			if(temp_level<8){
-			    temp_level = temp_level +1;
-			    PlayerPrefs.SetInt ("Level", temp_level);
+		int unlocked_level = PlayerPrefs.GetInt ("Level");
+		if (unlocked_level == PlayerPrefs.GetInt ("levelConditions")) {
+			if(unlocked_level<8){
+			    unlocked_level = unlocked_level +1;
+			    PlayerPrefs.SetInt ("Level", unlocked_level);
 			    print ("level updated to " + PlayerPrefs.GetInt ("Level"));
 			}
 		}
@@ -258,9 +258,9 @@ public class playTraining : MonoBehaviour {
 	/// The level number can reach 9 here; nothing in this class clamps it.
 	/// </summary>
 	void next_level(){
-		int nextlevel = PlayerPrefs.GetInt ("levelConditions");
-		print ("You was playing level" + nextlevel);
-		PlayerPrefs.SetInt ("levelConditions", nextlevel + 1);
+		int levelNo = PlayerPrefs.GetInt ("levelConditions");
+		print ("You was playing level" + levelNo);
+		PlayerPrefs.SetInt ("levelConditions", levelNo + 1);
 		Time.timeScale = 1;
 		TsAdsManager.VisibleAdmob ();
 		Application.LoadLevel ("levelselection");
