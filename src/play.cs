@@ -60,8 +60,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 			GameObject.Find("DrowningLady").transform.Find("Drowning").gameObject.SetActive(true);
 			
-			Vector3 v = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.position = v;
+			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
 			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
@@ -80,8 +79,7 @@ public class play : MonoBehaviour {
 		else if (current_level == 2) {
 			GameObject.Find("Adventurers").transform.Find("All").gameObject.SetActive(true);
 
-			Vector3 v = new Vector3 (0.4f, 71.8f, 5.3f);
-			heli.transform.position = v;
+			heli.transform.position = new Vector3 (0.4f, 71.8f, 5.3f);
 			heli.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 			heli.SetActive (true);
 			heli.transform.Find("Bell").transform.Find("Model").transform.Find("ModelHeli1").gameObject.SetActive (true);
@@ -98,8 +96,7 @@ public class play : MonoBehaviour {
 		{
 			GameObject.Find("Soldiers").transform.Find("SoldiersPick").gameObject.SetActive(true);
 
-			Vector3 v = new Vector3 (0.4f, 71.8f, 5.3f);
-			plane.transform.position = v;
+			plane.transform.position = new Vector3 (0.4f, 71.8f, 5.3f);
 			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 			plane.SetActive (true);
 			plane.transform.Find("AirBus").gameObject.SetActive(true);
@@ -115,8 +112,7 @@ public class play : MonoBehaviour {
 		else if (current_level == 4) {
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 
-			Vector3 v = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.position = v;
+			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
 			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
@@ -131,8 +127,7 @@ public class play : MonoBehaviour {
 		else if (current_level == 5) {
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 
-			Vector3 v = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.position = v;
+			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
 			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
@@ -147,8 +142,7 @@ public class play : MonoBehaviour {
 		}
 		else if (current_level == 6) {
 			
-						Vector3 v = new Vector3 (30.7f, 71.1f, 64.7f);
-						plane.transform.position = v;
+						plane.transform.position = new Vector3 (30.7f, 71.1f, 64.7f);
 						plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 						plane.GetComponent<FindDistance> ().naiKrna = true;
 						plane.SetActive (true);
@@ -167,8 +161,7 @@ public class play : MonoBehaviour {
 		else if (current_level == 7) {
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 
-			Vector3 v = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.position = v;
+			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
 			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
@@ -183,8 +176,7 @@ public class play : MonoBehaviour {
 		else if (current_level == 8) {
 			GameObject.Find("ShipDrowning").transform.Find("All").gameObject.SetActive(true);
 
-			Vector3 v = new Vector3 (0.4f, 71.8f, 5.3f);
-			heli.transform.position = v;
+			heli.transform.position = new Vector3 (0.4f, 71.8f, 5.3f);
 			heli.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 			heli.SetActive (true);
 			heli.transform.Find("Bell").transform.Find("Model").transform.Find("ModelHeli2").gameObject.SetActive (true);
