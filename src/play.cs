@@ -349,10 +349,10 @@ public class play : MonoBehaviour {
 		map.SetActive (true);
 		if (rccOn == true) 
 		{
-			GameObject.Find ("ControllerButtons").transform.Find ("Gas").GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-			GameObject.Find ("ControllerButtons").transform.Find ("Brake").GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-			GameObject.Find ("ControllerButtons").transform.Find ("Right").GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-			GameObject.Find ("ControllerButtons").transform.Find ("Left").GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
+			GameObject.Find ("ControllerButtons").transform.Find ("Gas").GetComponent<RectTransform> ().localScale = Vector3.one;
+			GameObject.Find ("ControllerButtons").transform.Find ("Brake").GetComponent<RectTransform> ().localScale = Vector3.one;
+			GameObject.Find ("ControllerButtons").transform.Find ("Right").GetComponent<RectTransform> ().localScale = Vector3.one;
+			GameObject.Find ("ControllerButtons").transform.Find ("Left").GetComponent<RectTransform> ().localScale = Vector3.one;
 		}
 		else if(planeOn == true)
 		{

@@ -102,7 +102,7 @@ namespace UnityEngine {
 		Transform parentTransform;
 		List<Transform> children = new List<Transform> ();
 		public Vector3 localPosition;
-		public Vector3 localScale = new Vector3 (1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 		public Quaternion rotation, localRotation;
 
 		public Transform parent {
@@ -224,6 +224,7 @@ namespace UnityEngine {
 		public float x, y, z;
 
 		public static readonly Vector3 zero = new Vector3 (0, 0, 0);
+		public static readonly Vector3 one = new Vector3 (1, 1, 1);
 
 		public Vector3 (float x, float y, float z) {
 			this.x = x;
