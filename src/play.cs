@@ -61,7 +61,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("DrowningLady").transform.Find("Drowning").gameObject.SetActive(true);
 			
 			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			plane.transform.rotation = Quaternion.identity;
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
 			planeCam.SetActive (true);
@@ -71,7 +71,7 @@ public class play : MonoBehaviour {
 			// parkingPoint is the goal point. It is placed in local space, so its world position
 			// depends on its parent.
 			parkingPoint.transform.localPosition = new Vector3 (1980f, 36, 1790.3f);
-			parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			parkingPoint.transform.rotation = Quaternion.identity;
 
 			plane.GetComponent<FindDistance>().naiKrna = false;
 			AssignPlayer (plane);
@@ -80,13 +80,13 @@ public class play : MonoBehaviour {
 			GameObject.Find("Adventurers").transform.Find("All").gameObject.SetActive(true);
 
 			heli.transform.position = new Vector3 (0.4f, 71.8f, 5.3f);
-			heli.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			heli.transform.rotation = Quaternion.identity;
 			heli.SetActive (true);
 			heli.transform.Find("Bell").transform.Find("Model").transform.Find("ModelHeli1").gameObject.SetActive (true);
 			heliCam.SetActive (true);
 			heliOn = true;
 			parkingPoint.transform.localPosition = new Vector3 (-9.25f, 36, 2336);
-			parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			parkingPoint.transform.rotation = Quaternion.identity;
 			// Only the helicopter levels turn on the Stop3D collider on the goal.
 			parkingPoint.transform.Find("Stop3D").GetComponent<BoxCollider>().enabled = true;
 			
@@ -97,7 +97,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("Soldiers").transform.Find("SoldiersPick").gameObject.SetActive(true);
 
 			plane.transform.position = new Vector3 (0.4f, 71.8f, 5.3f);
-			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			plane.transform.rotation = Quaternion.identity;
 			plane.SetActive (true);
 			plane.transform.Find("AirBus").gameObject.SetActive(true);
 			planeCam.SetActive (true);
@@ -105,7 +105,7 @@ public class play : MonoBehaviour {
 			
 			
 			parkingPoint.transform.localPosition = new Vector3 (-989f, 55.2f, 5389);
-			parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			parkingPoint.transform.rotation = Quaternion.identity;
 			plane.GetComponent<FindDistance>().naiKrna = false;
 			AssignPlayer (plane);
 		}
@@ -113,14 +113,14 @@ public class play : MonoBehaviour {
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 
 			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			plane.transform.rotation = Quaternion.identity;
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
 			planeCam.SetActive (true);
 			planeOn = true;
 			
 			parkingPoint.transform.localPosition = new Vector3 (-850.4f, 36, 4960.6f);
-			parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			parkingPoint.transform.rotation = Quaternion.identity;
 			plane.GetComponent<FindDistance>().naiKrna = false;
 			AssignPlayer (plane);
 		}
@@ -128,14 +128,14 @@ public class play : MonoBehaviour {
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 
 			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			plane.transform.rotation = Quaternion.identity;
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
 			planeCam.SetActive (true);
 			planeOn = true;
 			
 			parkingPoint.transform.localPosition = new Vector3 (-850.4f, 36, 4960.6f);
-			parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			parkingPoint.transform.rotation = Quaternion.identity;
 			plane.GetComponent<FindDistance>().naiKrna = false;
 			AssignPlayer (plane);
 
@@ -143,7 +143,7 @@ public class play : MonoBehaviour {
 		else if (current_level == 6) {
 			
 						plane.transform.position = new Vector3 (30.7f, 71.1f, 64.7f);
-						plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+						plane.transform.rotation = Quaternion.identity;
 						plane.GetComponent<FindDistance> ().naiKrna = true;
 						plane.SetActive (true);
 						plane.transform.Find("AirBus").gameObject.SetActive(true);
@@ -155,21 +155,21 @@ public class play : MonoBehaviour {
 						
 						
 						parkingPoint.transform.localPosition = new Vector3 (32.3f, 84.7f, 46.28f);
-						parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+						parkingPoint.transform.rotation = Quaternion.identity;
 						AssignPlayer (jeep);
 		}
 		else if (current_level == 7) {
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 
 			plane.transform.position = new Vector3 (31.7f, 25f, 174.5f);
-			plane.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			plane.transform.rotation = Quaternion.identity;
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive(true);
 			planeCam.SetActive (true);
 			planeOn = true;
 			
 			parkingPoint.transform.localPosition = new Vector3 (-850.4f, 36, 4960.6f);
-			parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			parkingPoint.transform.rotation = Quaternion.identity;
 			plane.GetComponent<FindDistance>().naiKrna = false;
 			AssignPlayer (plane);
 		}
@@ -177,14 +177,14 @@ public class play : MonoBehaviour {
 			GameObject.Find("ShipDrowning").transform.Find("All").gameObject.SetActive(true);
 
 			heli.transform.position = new Vector3 (0.4f, 71.8f, 5.3f);
-			heli.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			heli.transform.rotation = Quaternion.identity;
 			heli.SetActive (true);
 			heli.transform.Find("Bell").transform.Find("Model").transform.Find("ModelHeli2").gameObject.SetActive (true);
 
 			heliCam.SetActive (true);
 			heliOn = true;
 			parkingPoint.transform.localPosition = new Vector3 (2108.6f, 36, 1892.1f);
-			parkingPoint.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			parkingPoint.transform.rotation = Quaternion.identity;
 			parkingPoint.transform.Find("Stop3D").GetComponent<BoxCollider>().enabled = true;
 			
 			AssignPlayer (heli);
@@ -197,7 +197,7 @@ public class play : MonoBehaviour {
 		// origin and facing on the map.
 		playerIcon.transform.parent = player.transform;
 		playerIcon.transform.localPosition = Vector3.zero;
-		playerIcon.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+		playerIcon.transform.localRotation = Quaternion.identity;
 		map.GetComponent<KGFMapSystem>().SetTarget(player);
 	}
 	// Update is called once per frame

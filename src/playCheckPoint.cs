@@ -67,28 +67,28 @@ public class playCheckPoint : MonoBehaviour {
 		// Parking spots repeat: levels 1, 4 and 8 share one, 3 and 6 another, 5 and 7 a third.
 		if (levelNo == 1) {
 			parkingPoint.transform.localPosition = new Vector3 (1231.5f, 10.46f, 1935.6f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		} else if (levelNo == 2) {
 			parkingPoint.transform.localPosition = new Vector3 (1340.97f, 10.46f, 1710.47f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		}else if (levelNo == 3) {
 			parkingPoint.transform.localPosition = new Vector3 (1002f, 27.09f, 1444.5f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		}else if (levelNo == 4) {
 			parkingPoint.transform.localPosition = new Vector3 (1231.5f, 10.46f, 1935.6f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		}else if(levelNo == 5){
 			parkingPoint.transform.localPosition = new Vector3 (2120.8f, 10.8f, 1890.5f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		}else if (levelNo == 6) {
 			parkingPoint.transform.localPosition = new Vector3 (1002f, 27.09f, 1444.5f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		}else if (levelNo == 7) {
 			parkingPoint.transform.localPosition = new Vector3 (2120.8f, 10.8f, 1890.5f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		}else if (levelNo == 8) {
 			parkingPoint.transform.localPosition = new Vector3 (1231.5f, 10.46f, 1935.6f);
-			parkingPoint.transform.rotation = Quaternion.Euler(0,0,0);
+			parkingPoint.transform.rotation = Quaternion.identity;
 		}
 
 
@@ -144,7 +144,7 @@ public class playCheckPoint : MonoBehaviour {
 			// Only the seaplane makes the water collider solid, so it can sit on the surface.
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 			plane.transform.localPosition =new Vector3(31.7f,25f,174.5f);
-			plane.transform.rotation = Quaternion.Euler(0,0,0);
+			plane.transform.rotation = Quaternion.identity;
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive (true);
 			planeControlles.SetActive (true);

@@ -103,7 +103,7 @@ public class playTraining : MonoBehaviour {
 			// The seaplane needs a solid water collider to rest on the surface.
 			GameObject.Find("TasharenWater").GetComponent<BoxCollider>().isTrigger = false;
 			plane.transform.localPosition =new Vector3(31.7f,25f,174.5f);
-			plane.transform.rotation = Quaternion.Euler(0,0,0);
+			plane.transform.rotation = Quaternion.identity;
 			plane.SetActive (true);
 			plane.transform.Find("SeaPlane").gameObject.SetActive (true);
 			planeControlles.SetActive (true);

@@ -255,13 +255,10 @@ namespace UnityEngine {
 	/// </summary>
 	public struct Quaternion {
 		public Vector3 eulerAngles;
-
-		public static Quaternion Euler (Vector3 euler) {
-			return new Quaternion { eulerAngles = euler };
-		}
+		public static readonly Quaternion identity;
 
 		public static Quaternion Euler (float x, float y, float z) {
-			return Euler (new Vector3 (x, y, z));
+			return new Quaternion { eulerAngles = new Vector3 (x, y, z) };
 		}
 	}
 
