@@ -87,7 +87,7 @@ public class playTraining : MonoBehaviour {
 			Invoke("ShowHeliTutorial",0.5f);
 		}else if(PlayerPrefs.GetInt ("VehicleNo") == 2){
 			heli.SetActive (true);
-			heli.transform.Find("Bell").transform.Find("Model").transform.Find("ModelHeli2").gameObject.SetActive(true);;
+			heli.transform.Find("Bell").transform.Find("Model").transform.Find("ModelHeli2").gameObject.SetActive(true);
 			heliControlles.SetActive (true);
 			heliCam.SetActive (true);
 			heliOn = true;
